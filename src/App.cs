@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using LR.App;
 using LR.Windows.Forms;
-using LR.Windows.Forms.Win32;
 
 namespace Shell.NET.GrepW {
 	/// <summary>

@@ -5,15 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using LR.App;
-using LR.Lang;
-using LR.Lang.Directives;
-using LR.Lang.Extensions;
-using LR.Lang.Hosting;
-using LR.Lang.Io;
-using LR.Win32;
-using LR.Windows.Components;
 using LR.Windows.Forms;
-using LR.Windows.Forms.Win32;
 
 using Shell.NET.Core;
 using Shell.NET.Core.Engines;
