@@ -31,7 +31,13 @@ namespace LR.Windows.Forms {
         }
     }
 
+    /// <summary>
+    /// A text box for a path, with the tool tip of a RegexTextBox under the name Tooltip.
+    /// </summary>
     public class DirectoryTextBox : RegexTextBox {
+        /// <summary>
+        /// Kept for the callers; this stand-in has no file dialog that would use it.
+        /// </summary>
         public bool SaveFileMode { get; set; }
 
         public string Tooltip {
