@@ -107,7 +107,6 @@ namespace Shell.NET.GrepW {
             // with.
             m_listResults.ShowLineno = engine.OptLineno;
             m_listResults.BaseDirectory = m_baseDirectory.Text;
-            // Cleared before DoGrep so the callbacks only append results from this run.
             m_listResults.Clear();
 
             // RUN ME
